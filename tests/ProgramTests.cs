@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -68,7 +69,10 @@ namespace ustvariQR.Tests
         public void DvaArgumentaZapiseJpegZUpnqrBesedilom()
         {
             string izhod = Path.Combine(mapa, "qr.jpg");
+            CultureInfo kultura = CultureInfo.CurrentCulture;
             Assert.Equal("", Zazeni(Vhod(Nalog), izhod));
+            // The generator parses under de-DE and must give the caller's culture back.
+            Assert.Equal(kultura, CultureInfo.CurrentCulture);
 
             string besedilo;
             using (var slika = new Bitmap(izhod))

@@ -41,9 +41,10 @@ namespace QRgenerator
         {
          
             var enUS = new CultureInfo("de-DE");
-            // This changes the calling thread's culture and leaves it changed. The de-DE culture
-            // makes double.Parse read "12,50" as 12.5 and DateTime.Parse accept day.month.year
-            // input.
+            // This changes the calling thread's culture until the finally below puts the caller's
+            // back. The de-DE culture makes double.Parse read "12,50" as 12.5 and DateTime.Parse
+            // accept day.month.year input.
+            var kulturaKlicatelja = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = enUS;
             try
             {
@@ -148,6 +149,10 @@ namespace QRgenerator
                 // encoding error.
                 throw;
 
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kulturaKlicatelja;
             }
 
 
