@@ -141,7 +141,10 @@ namespace QRgenerator
                         PureBarcode=true
                     }
                 };
-                return new Bitmap(writer.Write(QRtext));
+                using (Bitmap qr = writer.Write(QRtext))
+                {
+                    return new Bitmap(qr);
+                }
             }
             catch (Exception)
             {
