@@ -40,12 +40,11 @@ namespace QRgenerator
       int velikost=600)
         {
          
-            var enUS = new CultureInfo("de-DE");
             // This changes the calling thread's culture until the finally below puts the caller's
             // back. The de-DE culture makes double.Parse read "12,50" as 12.5 and DateTime.Parse
             // accept day.month.year input.
             var kulturaKlicatelja = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = enUS;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
 
