@@ -21,7 +21,7 @@ namespace ustvariQR
             string[] linesRead;
             try
             {
-                linesRead = File.ReadAllLines(args[0].ToString());
+                linesRead = File.ReadAllLines(args[0]);
             }
             catch
             {
@@ -38,7 +38,7 @@ namespace ustvariQR
                 if (args.Length > 3)
                 {
                     // A non-numeric size throws here and is also reported as a generation error.
-                    int velikost = int.Parse(args[3].ToString());
+                    int velikost = int.Parse(args[3]);
                     slika = qrGenerator.UstvariQR(linesRead[0], linesRead[1], linesRead[2], linesRead[3], linesRead[4], linesRead[5], linesRead[6], linesRead[7], linesRead[8], linesRead[9], linesRead[10], linesRead[11], linesRead[12], linesRead[13], linesRead[14], linesRead[15], linesRead[16], linesRead[17], velikost);
                 }
                 else
@@ -58,18 +58,18 @@ namespace ustvariQR
                 {
                     // The comparison is case-sensitive, so "PNG" or any other value gives JPEG.
                     // The format never follows the extension of the output path.
-                    if (args[2].ToString().Equals("png"))
+                    if (args[2].Equals("png"))
                     {
-                        slika.Save(args[1].ToString(), System.Drawing.Imaging.ImageFormat.Png);
+                        slika.Save(args[1], System.Drawing.Imaging.ImageFormat.Png);
                     }
                     else
                     {
-                        slika.Save(args[1].ToString(), System.Drawing.Imaging.ImageFormat.Jpeg);
+                        slika.Save(args[1], System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                 }
                 else
                 {
-                    slika.Save(args[1].ToString(), System.Drawing.Imaging.ImageFormat.Jpeg);
+                    slika.Save(args[1], System.Drawing.Imaging.ImageFormat.Jpeg);
                 }
             }
             catch
