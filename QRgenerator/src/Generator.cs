@@ -99,12 +99,12 @@ namespace QRgenerator
                     (upnInfo.ImePlacnika.Trim().Length > 33 ? upnInfo.ImePlacnika.Trim().Substring(0, 33) : upnInfo.ImePlacnika.Trim()) + "\n" +//5
                     (upnInfo.NaslovPlacnika.Trim().Length > 33 ? upnInfo.NaslovPlacnika.Trim().Substring(0, 33) : upnInfo.NaslovPlacnika.Trim()) + "\n" +//6
                     (upnInfo.KrajPlacnika.Trim().Length > 33 ? upnInfo.KrajPlacnika.Trim().Substring(0, 33) : upnInfo.KrajPlacnika.Trim()) + "\n" + //7
-                    (double.Parse(upnInfo.Znesek.ToString()).ToString("F").Replace(",", "").Replace(".", "").PadLeft(11,'0')) + "\n" + //8
-                    (upnInfo.DatumPlacila != null ? DateTime.Parse(upnInfo.DatumPlacila.ToString()).ToString("dd.MM.yyyy") : "") + "\n" + //9
+                    (upnInfo.Znesek.Value.ToString("F").Replace(",", "").Replace(".", "").PadLeft(11,'0')) + "\n" + //8
+                    (upnInfo.DatumPlacila != null ? upnInfo.DatumPlacila.Value.ToString("dd.MM.yyyy") : "") + "\n" + //9
                     (upnInfo.Nujno.Value ? "X" : "") + "\n" +//10
                     upnInfo.KodaNamena.Trim() + "\n" +//11
                     (upnInfo.NamenPlacila.Trim().Length > 42 ? upnInfo.NamenPlacila.Trim().Substring(0, 42) : upnInfo.NamenPlacila.Trim()) + "\n" +//12
-                    (upnInfo.RokPlacila != null ? DateTime.Parse(upnInfo.RokPlacila.ToString()).ToString("dd.MM.yyyy") : "") + "\n" +//13
+                    (upnInfo.RokPlacila != null ? upnInfo.RokPlacila.Value.ToString("dd.MM.yyyy") : "") + "\n" +//13
 
                     upnInfo.IBANprejemnika.Trim().Replace(" ", "") + "\n" + //14
                     upnInfo.ReferencaPrejemnika.Trim().Replace(" ", "") + "\n" + //15

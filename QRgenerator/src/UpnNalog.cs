@@ -179,7 +179,7 @@ namespace QRgenerator
         /// </summary>
         public double? Znesek
         {
-            // The amount can be null here, and Generator would then print an empty amount field.
+            // The amount can be null here, and Generator would then throw when it writes the amount.
             // Generator itself always sets it, rounded to 2 places.
             get { return znesek; }
             set { znesek = value; }
